@@ -22,6 +22,7 @@ public abstract class Session {
         LevelSelections.selectlevelNumer = 0;
         EnemySpawn.Score = EnemySpawn.Coins = 0;
         UnityEngine.Random.InitState(1);
+        Engine.Build = Scenes.Build;
     }
 
     protected static GameObject Ship { get { return GameObject.FindWithTag("Player"); } }
