@@ -93,6 +93,7 @@ public static class Scenes {
     static void Game() {
         var score = Label("ScoreText");
         var coins = Label("CoinsText");
+        coins.text = "0";
         var shieldButton = Make("ShieldButton");
         shieldButton.AddComponent<Animator>();
         var health = Make("Health");

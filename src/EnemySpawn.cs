@@ -18,7 +18,7 @@ public class EnemySpawn : MonoBehaviour {
     public int EnemyHealth;
     float x, y;
 	/// <summary>
-	/// Static, so Score and Coins persist across scene loads; Start resets Score but not Coins.
+	/// Static, so Score and Coins persist across scene loads; Start resets both and the saved run values.
 	/// </summary>
 	public static int Score,Coins;
     public static int levelNumber = 0;
@@ -37,6 +37,9 @@ public class EnemySpawn : MonoBehaviour {
         
         LevelCompleteCounter = 0;
 		Score = 0;
+        Coins = 0;
+        ScoreCount(0);
+        CoinsCountFun(0);
 
     }
 	
@@ -232,7 +235,6 @@ public class EnemySpawn : MonoBehaviour {
             // Loop runs once with i 0, so any spare weapon prefab can be picked.
             int RndSpareArray = Random.Range(i, Spare_FireingWeapon.Length);
             GameObject cloneSpareReapon = Instantiate(Spare_FireingWeapon[RndSpareArray], EnemyDestroy.destorpPos, Quaternion.identity) as GameObject;
-            cloneSpareReapon.transform.parent = this.transform;
         }
        
     }

@@ -14,7 +14,7 @@ public class shredderScript : MonoBehaviour
 		{
 			Destroy(other.gameObject);
 		}
-		if (other.gameObject.tag == "Bossbullet")
+		if (other.gameObject.tag == "BossBullet")
 		{
 			print ("fucking");
 			Destroy(other.gameObject);
