@@ -437,7 +437,6 @@ namespace UnityEngine {
         public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }
 
     public interface ILocalUser {

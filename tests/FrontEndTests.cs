@@ -149,5 +149,11 @@ public class FrontEndTests : Session {
         Assert.Equal("3", Text("NewCoins"));
         Tap("GameOver", "NextLevelMethod");
         Assert.Equal(3, Engine.Scene);
+        Load(4);
+        Tap("GameOver", "RestartLevelMethod");
+        Assert.Equal(3, Engine.Scene);
+        Load(4);
+        Tap("GameOver", "GoToMainMenu");
+        Assert.Equal(1, Engine.Scene);
     }
 }
