@@ -55,7 +55,8 @@ for (int frame = 0; Engine.Scene == 3 && frame < 20000; frame++) {
     if (target != null && PlayerScritp.beam1 != used) {
         used = PlayerScritp.beam1;
         Engine.Contact(used, target);
-        if (!target.activeInHierarchy || target.GetComponent<EnemyDestroy>().EnemyHealth >= target.GetComponent<EnemyDestroy>().EnemyLifeLine)
+        var enemy = target.GetComponent<EnemyDestroy>();
+        if (enemy.EnemyHealth >= enemy.EnemyLifeLine)
             Say("game: " + target.name + " destroyed, score " + Find("ScoreText").GetComponent<Text>().text);
     }
     foreach (var tag in pickups) {
@@ -98,7 +99,7 @@ Frames(1);
 Say("store: Escape, in-app dialog shown " + (Find("InAppDB") != null));
 Find("Character1").SendMessage("selectionMethod");
 Frames(1);
-Say("store: character 1 (2 coins) bought: lock shown " + (Find("Lock") != null && Find("Character1").transform.GetChild(0).gameObject.activeSelf) + ", coins " + Find("TotalCoins").GetComponent<Text>().text);
+Say("store: character 1 (2 coins) bought: lock shown " + Find("Character1").transform.GetChild(0).gameObject.activeSelf + ", coins " + Find("TotalCoins").GetComponent<Text>().text);
 Find("Character1").SendMessage("selectionMethod");
 Frames(1);
 Say("store: character 1 picked, selection " + AppController.CharacterSelection + ", scene " + Engine.Scene);
