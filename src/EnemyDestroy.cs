@@ -18,6 +18,7 @@ public class EnemyDestroy : MonoBehaviour {
 	GameObject EnemyPartical;
 	public GameObject SmallEnemyHealthBar;
     public bool IsbossBool;
+    bool IsKilled;
 	void OnTriggerEnter2D(Collider2D Other)
 	{
 		if(Other.gameObject.tag=="PlayerBullet")
@@ -91,10 +92,11 @@ public class EnemyDestroy : MonoBehaviour {
             
         }
 		
-		// Counts as a kill once hits reach EnemyLifeLine; later triggers in the same frame could
-		// count it again before destruction.
-		if(EnemyHealth>=EnemyLifeLine)
+		// Counts as a kill once hits reach EnemyLifeLine; IsKilled stops later triggers in the same
+		// frame from counting it again before destruction.
+		if(EnemyHealth>=EnemyLifeLine && !IsKilled)
 		{
+            IsKilled = true;
             // Requires an active object named EnemyFormation with EnemySpawn, or this throws.
             GameObject EnemyObjGamObj = GameObject.Find("EnemyFormation");
             EnemyObjGamObj.GetComponent<EnemySpawn>().ScoreCount(5);

@@ -173,18 +173,18 @@ public class PlayerScritp : MonoBehaviour {
             }
             if (col.gameObject.tag == "PowerPlus2")
             {
-                // Repairs subtract hits; a segment returns only when the new total lands in the
-                // stated band, e.g. 28 minus 6 is 22, restoring segment three.
-                PlayerHealth -= 6;
-                if (PlayerHealth < 35 && PlayerHealth > 20)
+                // Repairs subtract hits, never below 0; a segment returns only when the new total
+                // lands in the stated band, e.g. 24 minus 6 is 18, restoring segment two.
+                PlayerHealth = Mathf.Max(PlayerHealth - 6, 0);
+                if (PlayerHealth < 20 && PlayerHealth > 10)
                 {
-                    PlayerHealthObj.transform.GetChild(0).GetChild(2).gameObject.SetActive(true);
+                    PlayerHealthObj.transform.GetChild(0).GetChild(1).gameObject.SetActive(true);
                 }
                 Destroy(col.gameObject);
             }
             if (col.gameObject.tag == "PowerPlus3")
             {
-                PlayerHealth -= 10;
+                PlayerHealth = Mathf.Max(PlayerHealth - 10, 0);
                 if (PlayerHealth < 20 && PlayerHealth > 10)
                 {
 
@@ -194,7 +194,7 @@ public class PlayerScritp : MonoBehaviour {
             }
             if (col.gameObject.tag == "PowerPlus5")
             {
-                PlayerHealth -= 15;
+                PlayerHealth = Mathf.Max(PlayerHealth - 15, 0);
                 if (PlayerHealth < 10 && PlayerHealth > 5)
                 {
 

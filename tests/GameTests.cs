@@ -152,9 +152,10 @@ public class GameTests : Session {
         var first = formation.GetChild(0);
         Hit(first.gameObject, "PlayerBullet", 6);
         Assert.Equal(0.875f, first.GetChild(0).GetChild(1).localScale.x);
-        Hit(first.gameObject, "PlayerBullet", 2);
+        Hit(first.gameObject, "PlayerBullet", 3);
         Engine.Frame();
         Assert.Equal("5", Text("ScoreText"));
+        Assert.Equal(1, EnemySpawn.DeathEnemyCount);
         Assert.Contains(new[] { "Coins", "SpareBullet", "PowerPlus2", "PowerPlus3", "PowerPlus5", "SafetyShield" }, tag => GameObject.FindWithTag(tag) != null);
         Hit(formation.GetChild(0).gameObject, "PlayerBullet", 8);
         Frames(60);
