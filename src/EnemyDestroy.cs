@@ -27,7 +27,7 @@ public class EnemyDestroy : MonoBehaviour {
 			EnemyHealth+=1;
             // Each hit adds one and spawns EnemyParticalPref[0]; the array needs at least two
             // entries.
-            GameObject SmokePartical = Instantiate(EnemyParticalPref[0], transform.position, Quaternion.identity) as GameObject;
+            Instantiate(EnemyParticalPref[0], transform.position, Quaternion.identity);
             
             if (!IsbossBool)
             {
@@ -114,7 +114,7 @@ public class EnemyDestroy : MonoBehaviour {
 			Destroy(this.gameObject);
             AudioSource.PlayClipAtPoint(EnemyDeathSound, transform.position);
 
-            GameObject signalPartical=	Instantiate (EnemyParticalPref[1], transform.position, Quaternion.identity) as GameObject;
+            Instantiate (EnemyParticalPref[1], transform.position, Quaternion.identity);
 		}
 	}
 }

@@ -168,7 +168,7 @@ public class EnemySpawn : MonoBehaviour {
                 }
                 if (rnd == 7)
                 {
-                    GameObject Safetyshll = Instantiate(SafetyshellPref, EnemyDestroy.destorpPos, Quaternion.identity) as GameObject;
+                    Instantiate(SafetyshellPref, EnemyDestroy.destorpPos, Quaternion.identity);
                     Sheildcollectconter = Sheildcollectconter + 1;
                 }
 
@@ -202,7 +202,7 @@ public class EnemySpawn : MonoBehaviour {
 
         // Starting at 1 means WarEnemyShipPref[0] is never chosen.
         int RndEnenmyWarships = Random.Range(1,WarEnemyShipPref.Length);
-        PrvEnemyObj = Instantiate(WarEnemyShipPref[RndEnenmyWarships], WarPos, Quaternion.identity) as GameObject;
+        PrvEnemyObj = Instantiate(WarEnemyShipPref[RndEnenmyWarships], WarPos, Quaternion.identity);
         PrvEnemyObj.transform.parent = this.transform;
     }
     public void BossShipSpawnFun()
@@ -213,19 +213,19 @@ public class EnemySpawn : MonoBehaviour {
 
         BosWarPos = new Vector2(x, y);
 
-       GameObject BossClone =  Instantiate(BossShipArray[EnemySpawnManger.GetComponent<EnemySpawnManager>().BossShipIdex[LevelSelections.selectlevelNumer]], BosWarPos, Quaternion.identity) as GameObject;
+       Instantiate(BossShipArray[EnemySpawnManger.GetComponent<EnemySpawnManager>().BossShipIdex[LevelSelections.selectlevelNumer]], BosWarPos, Quaternion.identity);
     }  
     public void PowerPlusFun()
     {
         int RmdPowerPlus = Random.Range(0, PowerPlusPref.Length);
-        GameObject PowerPlus = Instantiate(PowerPlusPref[RmdPowerPlus], EnemyDestroy.destorpPos, Quaternion.identity) as GameObject;
+        Instantiate(PowerPlusPref[RmdPowerPlus], EnemyDestroy.destorpPos, Quaternion.identity);
 
 
     }
     public void CoinsCollectionFun()
     {
         int RndCoins = Random.Range(0, CoinsArray.Length);
-       GameObject coins =  Instantiate(CoinsArray[RndCoins],EnemyDestroy.destorpPos, Quaternion.identity) as GameObject;
+       Instantiate(CoinsArray[RndCoins],EnemyDestroy.destorpPos, Quaternion.identity);
     }
     public void SpareWeaponFun()
     {
@@ -234,7 +234,7 @@ public class EnemySpawn : MonoBehaviour {
         {
             // Loop runs once with i 0, so any spare weapon prefab can be picked.
             int RndSpareArray = Random.Range(i, Spare_FireingWeapon.Length);
-            GameObject cloneSpareReapon = Instantiate(Spare_FireingWeapon[RndSpareArray], EnemyDestroy.destorpPos, Quaternion.identity) as GameObject;
+            Instantiate(Spare_FireingWeapon[RndSpareArray], EnemyDestroy.destorpPos, Quaternion.identity);
         }
        
     }

@@ -119,7 +119,7 @@ public class PlayerScritp : MonoBehaviour {
     {
       
        // DestorySpareBulletId picks the bullet prefab and must index PlayerBulletArray.
-       beam1 = Instantiate(PlayerBulletArray[DestorySpareBulletId], transform.position, Quaternion.identity) as GameObject;
+       beam1 = Instantiate(PlayerBulletArray[DestorySpareBulletId], transform.position, Quaternion.identity);
         rb = beam1.GetComponent<Rigidbody2D>();
         rb.velocity = new Vector3(0, ProjectTileSpeed, 0);
 
@@ -139,12 +139,12 @@ public class PlayerScritp : MonoBehaviour {
         {
             if (col.gameObject.tag == "bullet")
             {
-                Enemy_BulletHitPartical = Instantiate(EnemyHitPartical[0], transform.position, Quaternion.identity) as GameObject;
+                Enemy_BulletHitPartical = Instantiate(EnemyHitPartical[0], transform.position, Quaternion.identity);
                 PlayerHealth = PlayerHealth + 1;
             }
             if (col.gameObject.tag == "BossBullet")
             {
-                Enemy_BulletHitPartical = Instantiate(EnemyHitPartical[0], transform.position, Quaternion.identity) as GameObject;
+                Enemy_BulletHitPartical = Instantiate(EnemyHitPartical[0], transform.position, Quaternion.identity);
                 PlayerHealth = PlayerHealth + 1;
             }
             
@@ -164,7 +164,7 @@ public class PlayerScritp : MonoBehaviour {
             {
                 PlayerHealthObj.transform.GetChild(0).GetChild(2).gameObject.SetActive(false);
                 AudioSource.PlayClipAtPoint(GameOverSound, transform.position);
-                Enemy_BulletHitPartical = Instantiate(EnemyHitPartical[1], transform.position, Quaternion.identity) as GameObject;
+                Enemy_BulletHitPartical = Instantiate(EnemyHitPartical[1], transform.position, Quaternion.identity);
                 Destroy(this.gameObject);
                 AppController.IsLevelClear = false;
                 // Marks failure before loading the results scene so it shows the failed dialog.
@@ -206,10 +206,10 @@ public class PlayerScritp : MonoBehaviour {
         if (col.gameObject.tag == "Coins")
         {
             Destroy(col.gameObject);
-            GameObject AnimatedCoin = Instantiate(AnimatedCoinPref, transform.position, Quaternion.identity) as GameObject;
+            Instantiate(AnimatedCoinPref, transform.position, Quaternion.identity);
             AudioSource.PlayClipAtPoint(CoinsDestorySound, transform.position);
             
-                GameObject coinsPartical = Instantiate(coinsParticalsPref, transform.position, Quaternion.identity) as GameObject;
+                Instantiate(coinsParticalsPref, transform.position, Quaternion.identity);
             
             GameObject EnemyObjGamObj = GameObject.Find("EnemyFormation");
             EnemyObjGamObj.GetComponent<EnemySpawn>().CoinsCountFun(1);
@@ -233,7 +233,7 @@ public class PlayerScritp : MonoBehaviour {
         }
         if(col.gameObject.tag=="SafetyShield")
         {
-            GameObject AnimatedSheild = Instantiate(AnimatedSheildPref, transform.position, Quaternion.identity) as GameObject;
+            Instantiate(AnimatedSheildPref, transform.position, Quaternion.identity);
             AudioSource.PlayClipAtPoint(sheildcollectsound, transform.position);
 
             // First shield with none stored activates at once; later ones are saved for the

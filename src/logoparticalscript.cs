@@ -10,7 +10,7 @@ public class logoparticalscript : MonoBehaviour
 	public GameObject myobj;
 	public void myInstanceFun()
 	{
-		GameObject b = Instantiate(myobj,new Vector2(1.53f,5.06f),Quaternion.identity) as GameObject;
+		Instantiate(myobj,new Vector2(1.53f,5.06f),Quaternion.identity);
 	}
 	
 }

@@ -20,7 +20,7 @@ public class warshipFiringScript : MonoBehaviour {
         time += Time.deltaTime;
         if (time >= FiringTime)
         {
-            GameObject bullet = Instantiate(BulletPref, transform.position, Quaternion.identity) as GameObject;
+            GameObject bullet = Instantiate(BulletPref, transform.position, Quaternion.identity);
             bullet.GetComponent<Rigidbody2D>().velocity = new Vector2(0, -BulletSpeed);
             time = 0f;
         }
