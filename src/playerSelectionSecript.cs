@@ -17,8 +17,6 @@ public class playerSelectionSecript : MonoBehaviour
 	
 	void  Start()
 	{
-		int a = PlayerPreManager.GetNet_Totalcoins();
-		
 		// Character 0 is always owned. Others are owned when a pref keyed by their number is 1.
 		if(PlayerNumber>0)
 		{
@@ -48,19 +46,19 @@ public class playerSelectionSecript : MonoBehaviour
 			Application.LoadLevel(2);
 		}
 		else{
-		int a = PlayerPreManager.GetNet_Totalcoins();
-			if(a>=BuyingPrice)
+		int totalCoins = PlayerPreManager.GetNet_Totalcoins();
+			if(totalCoins>=BuyingPrice)
 			{
 				// The unlock flag is saved before the coins are taken, so the new total is written
 				// after it.
 				PlayerPrefs.SetInt(PlayerNumber.ToString(), 1); 
 				PlayerPrefs.Save();
-            	a-=BuyingPrice;
-				PlayerPreManager.SetNet_TotalCoins(a);
+            	totalCoins-=BuyingPrice;
+				PlayerPreManager.SetNet_TotalCoins(totalCoins);
 				transform.GetChild(0).gameObject.SetActive(false);
 				transform.GetChild(1).gameObject.SetActive(false);
 				IsEqual=true;
-				a-=BuyingPrice;
+				totalCoins-=BuyingPrice;
 			}
 			else{
 				// Not enough coins opens the in-app purchase dialog instead.
