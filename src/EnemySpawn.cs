@@ -250,9 +250,9 @@ public class EnemySpawn : MonoBehaviour {
         Coins += _coins;
         PlayerPreManager.SetNewCoins_1(Coins);
     }
-    public void EnemyDeathCountFun(int Demage)
+    public void EnemyDeathCountFun(int Deaths)
     {
         // Called with 1 per kill; wave progress needs an exact match with the wave size.
-        DeathEnemyCount += Demage;
+        DeathEnemyCount += Deaths;
     }
 }

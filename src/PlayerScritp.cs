@@ -31,7 +31,7 @@ public class PlayerScritp : MonoBehaviour {
     /// True when no shield was stored at start; the first shield pickup then turns on at once
     /// instead of being stored.
     /// </summary>
-    bool hasNoCombo;
+    bool hasNoStoredShield;
     public int DestorySpareBulletId;
     float time;
     public static bool timebolforsafetyshell;
@@ -42,7 +42,7 @@ public class PlayerScritp : MonoBehaviour {
         PlayerHealth = 0;
         if(PlayerPreManager.GetNewSafteyShield_1() < 1)
         {
-            hasNoCombo = true;
+            hasNoStoredShield = true;
         }
          safetyshieldCounter = PlayerPreManager.GetNewSafteyShield_1();
         PlayerHealthObj.transform.GetChild(0).transform.localScale = new Vector3(1.312957f, 1.24679f, 1f);
@@ -238,9 +238,9 @@ public class PlayerScritp : MonoBehaviour {
 
             // First shield with none stored activates at once; later ones are saved for the
             // button.
-            if(hasNoCombo == true)
+            if(hasNoStoredShield == true)
             {
-                hasNoCombo = false;
+                hasNoStoredShield = false;
                 transform.GetChild(0).gameObject.SetActive(true);
                 timebolforsafetyshell = true;
                 Destroy(col.gameObject);
